@@ -38,7 +38,7 @@ public class EnemyMover : MonoBehaviour
 			{
 				// Range with ints excludes 5, so case 4 (standing still) is one of five equal
 				// outcomes.
-				int enemyMove = Random.Range(0, 5);
+				int enemyMove = UnityEngine.Random.Range(0, 5);
 				switch (enemyMove)
 				{
 					case 0:

@@ -1,0 +1,128 @@
+using UnityEngine;
+using Xunit;
+
+// 002_part: the player's controller, its sprite, the Goomba and the level switch.
+public class PlayerTests : Scene
+{
+	static float Peak(string press, string hold)
+	{
+		float top = 0;
+		Play(press);
+		for (int i = 0; i < 80; i++) { Play(hold); top = Mathf.Max(top, At("Mario 1").position.y); }
+		return top - 0.15f;
+	}
+
+	[Fact]
+	public void PlatformWalker_WalksRunsFacesItsWayAndStaysOnTheGround()
+	{
+		Play("60 Horizontal=1");
+		Assert.Equal(0.6f * (1 - System.MathF.Pow(0.9f, 60)), Walker().movement.momentum, 0.01);
+		Assert.Equal(0.15f, At("Mario 1").position.y, 0.001);
+		Assert.Equal(90, At("Mario 1").rotation.eulerAngles.y, 0.1);
+		Play("100 Horizontal=-1 Run");
+		// Capped at -1.25 before the frame's easing toward -1.5.
+		Assert.Equal(-1.275f, Walker().movement.momentum, 0.001);
+		Assert.Equal(270, At("Mario 1").rotation.eulerAngles.y, 0.1);
+	}
+
+	[Fact]
+	public void PlatformWalker_CeilingStopsTheRiseAndAWallStopsMomentum()
+	{
+		Play("1 Jump");
+		Play("4 Jump");
+		Assert.Equal("04-bump", Played());
+		Assert.InRange(At("Mario 1").position.y, 0.4f, 0.6f - 0.15f);
+		Play("30");
+		At("Brick").position = new Vector3(0.5f, 0.15f, 0);
+		Play("60 Horizontal=1");
+		Assert.Equal(0.25f, At("Mario 1").position.x, 0.001);
+		Assert.Equal(0, Walker().marioMomentum);
+	}
+
+	[Fact]
+	public void PlatformWalker_KeepsItsDepthAndSteersInTheAir()
+	{
+		Play("40 Horizontal=1");
+		At("Mario 1").position = new Vector3(0.5f, 0.15f, 2);
+		Play("1 Jump");
+		Assert.Equal(0, At("Mario 1").position.z);
+		Play("10 Jump Horizontal=-1");
+		Assert.True(Walker().movement.inAirVelocity.x < 0);
+	}
+
+	[Fact]
+	public void PlatformWalker_JumpsToHeightHigherWhenHeldHigherStillRunning()
+	{
+		Play("40 Horizontal=1");
+		Assert.InRange(Peak("1 Jump", "1"), 1, 1.1f);
+		Assert.Equal("10-jump", Played());
+		Assert.InRange(Peak("1 Jump", "1 Jump"), 1.9f, 2.1f);
+		Play("100 Horizontal=-1 Run");
+		Assert.InRange(Peak("1 Jump Horizontal=-1 Run", "1 Jump Horizontal=-1 Run"), 4, 4.3f);
+	}
+
+	[Fact]
+	public void PlatformWalker_EmitsParticlesOnlyWhileRising()
+	{
+		Play("40 Horizontal=1");
+		var sparks = GameObject.Find("Sparks 1").GetComponent<ParticleEmitter>();
+		Play("1 Jump");
+		Assert.True(sparks.emit);
+		Play("20");
+		Assert.False(sparks.emit);
+	}
+
+	[Fact]
+	public void PlatformWalker_BuffersALatePressButNotAnEarlyOneAndWaitsRepeatTime()
+	{
+		Play("40 Horizontal=1");
+		Play("1 Jump");
+		float first = Walker().jump.lastTime;
+		Play("20");
+		Play("1 Jump");
+		Play("40");
+		Assert.Equal(first, Walker().jump.lastTime);
+		Play("1 Jump");
+		Play("26");
+		Play("1 Jump");
+		Play("10");
+		Assert.True(Walker().jump.lastTime > first + 0.6f);
+		Walker().jump.repeatTime = 2;
+		first = Walker().jump.lastTime;
+		Play("40");
+		Play("1 Jump");
+		Assert.Equal(first, Walker().jump.lastTime);
+	}
+
+	[Fact]
+	public void PlatformWalker_GoombaTouchKillsAndRespawnsAtTheSpawnPoint()
+	{
+		Play("150 Horizontal=1 Run");
+		Assert.True(Walker().marioDead);
+		Assert.False(Walker().canControl);
+		Assert.Equal("13-death", Played());
+		Play("150");
+		Assert.False(Walker().marioDead);
+		Assert.Equal(0, At("Mario 1").position.x);
+		Assert.Equal(0.15f, At("Mario 1").position.y, 0.001);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void PlatformWalker_StompsAGoombaOnlyFallingAfterTheApex(bool afterApex)
+	{
+		Play("40 Horizontal=1");
+		Play("60");
+		Play("1 Jump");
+		Play("5 Jump");
+		if (afterApex) Play("20");
+		var goomba = GameObject.Find("Goomba");
+		goomba.GetComponent<moveGoomba>().movementSpeed = 0;
+		goomba.transform.position = new Vector3(At("Mario 1").position.x, afterApex ? 0.15f : At("Mario 1").position.y, 0);
+		Play("14");
+		Assert.Equal(afterApex, GameObject.Find("Goomba") == null);
+		Assert.Equal(!afterApex, Walker().marioDead);
+		Assert.Equal(afterApex ? "19-stomp" : "13-death", Played());
+	}
+}
