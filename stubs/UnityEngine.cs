@@ -230,7 +230,7 @@ namespace UnityEngine
 			}
 		}
 
-		public void Rotate(Vector3 eulerAngles) => rotation = rotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z);
+		public void Rotate(Vector3 eulerAngles) => rotation = (rotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z)).Normalized();
 		public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 
@@ -335,9 +335,13 @@ namespace UnityEngine
 				wa = Math.Sin((1 - t) * angle) / sin;
 				wb = Math.Sin(t * angle) / sin;
 			}
-			var q = new Quaternion((float)(wa * a.x + wb * b.x), (float)(wa * a.y + wb * b.y), (float)(wa * a.z + wb * b.z), (float)(wa * a.w + wb * b.w));
-			float length = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
+			return new Quaternion((float)(wa * a.x + wb * b.x), (float)(wa * a.y + wb * b.y), (float)(wa * a.z + wb * b.z), (float)(wa * a.w + wb * b.w)).Normalized();
+		}
+
+		internal Quaternion Normalized()
+		{
+			float length = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+			return new Quaternion(x / length, y / length, z / length, w / length);
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,11 +14,13 @@ public class PlayerTests : Scene
 		return top - 0.15f;
 	}
 
+	static (float, float) Cell() => (Offset("Sprite 1").x, Offset("Sprite 1").y);
+
 	[Fact]
 	public void PlatformWalker_WalksRunsFacesItsWayAndStaysOnTheGround()
 	{
 		Play("60 Horizontal=1");
-		Assert.Equal(0.6f * (1 - System.MathF.Pow(0.9f, 60)), Walker().movement.momentum, 0.01);
+		Assert.Equal(0.6f * (1 - MathF.Pow(0.9f, 60)), Walker().movement.momentum, 0.01);
 		Assert.Equal(0.15f, At("Mario 1").position.y, 0.001);
 		Assert.Equal(90, At("Mario 1").rotation.eulerAngles.y, 0.1);
 		Play("100 Horizontal=-1 Run");
@@ -124,5 +128,124 @@ public class PlayerTests : Scene
 		Assert.Equal(afterApex, GameObject.Find("Goomba") == null);
 		Assert.Equal(!afterApex, Walker().marioDead);
 		Assert.Equal(afterApex ? "19-stomp" : "13-death", Played());
+	}
+
+	[Fact]
+	public void PlatformWalker_LavaKillsAndASpawnerClonesAGoombaAtThePlayer()
+	{
+		Play("1");
+		At("Mario 1").position = new Vector3(6.1f, 0.15f, 0);
+		Play("40 Horizontal=1");
+		Assert.True(Walker().marioDead);
+		Assert.Equal("13-death", Played());
+		Play("150");
+		At("Mario 1").position = new Vector3(4.6f, 0.15f, 0);
+		Play("40 Horizontal=1");
+		Assert.Equal(GameObject.Find("Goomba(Clone)").transform.position.y, At("Mario 1").position.y, 0.01);
+	}
+
+	[Fact]
+	public void PlatformWalker_DeathTimerKillsAPlayerStandingStillAndStretchesDeath()
+	{
+		GoTo(4);
+		Play("400 Horizontal=1");
+		Assert.False(Walker("Mario 4").marioDead);
+		Play("100");
+		Assert.True(Walker("Mario 4").marioDead);
+		Assert.Equal(8, At("Death").localScale.z);
+	}
+
+	[Fact]
+	public void PlatformWalker_EscapeQuits()
+	{
+		GameObject.Find("Game").active = false;
+		Play("1 Escape");
+		Assert.True(Application.quitAsked);
+	}
+
+	[Fact]
+	public void PlatformWalker_GoalPlaysTheWinClipsThenOpensTheNextLevel()
+	{
+		Play("1");
+		At("Mario 1").position = new Vector3(7.5f, 0.15f, 0);
+		Play("30 Horizontal=1");
+		Assert.False(Walker().canControl);
+		Assert.Equal("08-win", Played());
+		Play("60");
+		Assert.Equal("22-win", Played());
+		Assert.Equal(1, levelChanger.levelNumber);
+		Play("300");
+		Assert.Equal(2, levelChanger.levelNumber);
+		Assert.Null(GameObject.Find("Mario 1"));
+		Assert.NotNull(GameObject.Find("Level 1"));
+		Assert.NotNull(GameObject.Find("Mario 2"));
+	}
+
+	[Fact]
+	public void marioAnimation_ShowsTheCellOfThePlayersStateOnTheRowOfItsFacing()
+	{
+		Play("1");
+		Assert.Equal((0f, 0.75f), Cell());
+		Play("60 Horizontal=-1");
+		Assert.Equal((((int)(Time.time * 15) % 4 + 1) * 0.125f, 0.5f), Cell());
+		Play("100 Horizontal=-1 Run");
+		Assert.Equal((((int)(Time.time * 20) % 4 + 1) * 0.125f, 0.5f), Cell());
+		Play("2 Jump");
+		Assert.Equal((0.75f, 0.5f), Cell());
+		Walker().StartCoroutine(Walker().OnDeath());
+		Play("1");
+		Assert.Equal((0.875f, 0.5f), Cell());
+	}
+
+	[Theory]
+	[InlineData(1, 0.75f)]
+	[InlineData(-1, 0.5f)]
+	public void marioAnimation_SkidsOnTheRowOfTheWayItWasGoing(int way, float row)
+	{
+		Play("60 Horizontal=" + way);
+		Play("1 Horizontal=" + -way);
+		Assert.Equal((0.625f, row), Cell());
+	}
+
+	[Fact]
+	public void moveGoomba_TurnsAtEachEndOfItsWalk()
+	{
+		var goomba = GameObject.Find("Goomba").GetComponent<moveGoomba>();
+		Play("55");
+		Assert.Equal(1, goomba.movementDirection);
+		Play("110");
+		Assert.Equal(-1, goomba.movementDirection);
+	}
+
+	[Fact]
+	public void levelChanger_VGoesToTheNextLevelAndCBackButNotBelowOne()
+	{
+		var log = new StringWriter();
+		Console.SetOut(log);
+		Play("1 V");
+		Play("1");
+		Assert.Equal(2, levelChanger.levelNumber);
+		Assert.Null(GameObject.Find("Mario 1"));
+		Assert.NotNull(GameObject.Find("Mario 2"));
+		Assert.Contains("Turned on level 2", log.ToString());
+		Play("1 C");
+		Play("1");
+		Play("1 C");
+		Play("1");
+		Assert.Equal(1, levelChanger.levelNumber);
+		Assert.NotNull(GameObject.Find("Mario 1"));
+		GameObject.Find("Level 1").SetActiveRecursively(false);
+		Play("1 Escape");
+		Assert.True(Application.quitAsked);
+	}
+
+	[Fact]
+	public void levelChanger_StopsAtLevel30()
+	{
+		GoTo(30);
+		Play("1 V");
+		Play("1");
+		Assert.Equal(30, levelChanger.levelNumber);
+		Assert.NotNull(GameObject.Find("Mario 30"));
 	}
 }
