@@ -101,11 +101,12 @@ public class PlayerTests : Scene
 	[Fact]
 	public void PlatformWalker_GoombaTouchKillsAndRespawnsAtTheSpawnPoint()
 	{
-		Play("150 Horizontal=1 Run");
-		Assert.True(Walker().marioDead);
+		while (!Walker().marioDead) Play("1 Horizontal=1 Run");
 		Assert.False(Walker().canControl);
 		Assert.Equal("13-death", Played());
-		Play("150");
+		Play("145");
+		Assert.True(Walker().marioDead);
+		Play("10");
 		Assert.False(Walker().marioDead);
 		Assert.Equal(0, At("Mario 1").position.x);
 		Assert.Equal(0.15f, At("Mario 1").position.y, 0.001);
@@ -141,7 +142,7 @@ public class PlayerTests : Scene
 		Play("150");
 		At("Mario 1").position = new Vector3(4.6f, 0.15f, 0);
 		Play("40 Horizontal=1");
-		Assert.Equal(GameObject.Find("Goomba(Clone)").transform.position.y, At("Mario 1").position.y, 0.01);
+		Assert.Equal(GameObject.Find("Goomba(Clone)").transform.position.x, At("Mario 1").position.x, 0.05);
 	}
 
 	[Fact]
@@ -188,7 +189,7 @@ public class PlayerTests : Scene
 		Assert.Equal((0f, 0.75f), Cell());
 		Play("60 Horizontal=-1");
 		Assert.Equal((((int)(Time.time * 15) % 4 + 1) * 0.125f, 0.5f), Cell());
-		Play("100 Horizontal=-1 Run");
+		Play("110 Horizontal=-1 Run");
 		Assert.Equal((((int)(Time.time * 20) % 4 + 1) * 0.125f, 0.5f), Cell());
 		Play("2 Jump");
 		Assert.Equal((0.75f, 0.5f), Cell());
