@@ -19,13 +19,12 @@ public static class Host
 		return go;
 	}
 
-	static Collider Trigger(string tag, float x, GameObject parent)
+	static GameObject Trigger(string tag, float x, GameObject parent)
 	{
 		var go = Make(tag, x, 0.15f, parent, 0.3f, 0.3f);
 		go.tag = tag;
-		var collider = go.AddComponent<Collider>();
-		collider.isTrigger = true;
-		return collider;
+		go.AddComponent<Collider>().isTrigger = true;
+		return go;
 	}
 
 	public static void Title()
@@ -41,8 +40,9 @@ public static class Host
 		level = 1;
 		Make("Game", 0, 0).AddComponent<levelChanger>();
 		Make("Music", 0, 0).AddComponent<AudioSource>();
-		Make("Ground", 0, -0.5f, null, 1000).transform.localScale = new Vector3(1000, 1, 100);
-		GameObject.Find("Ground").AddComponent<Collider>();
+		var ground = Make("Ground", 0, -0.5f);
+		ground.transform.localScale = new Vector3(1000, 1, 100);
+		ground.AddComponent<Collider>();
 		var enemy = Make("Enemy", 400, 0.5f);
 		enemy.AddComponent<EnemyMover>();
 		var enemySprite = Make("Enemy Sprite", 400, 0.5f, enemy);
@@ -78,7 +78,7 @@ public static class Host
 				brick.tag = "Brick";
 				brick.AddComponent<Collider>();
 				brick.AddComponent<hitBrick>();
-				var goomba = Trigger("Goomba", 3, root).gameObject.AddComponent<moveGoomba>();
+				var goomba = Trigger("Goomba", 3, root).AddComponent<moveGoomba>();
 				goomba.minimum = 2.5f;
 				goomba.maximum = 3.5f;
 				goomba.movementSpeed = 0.5f;
@@ -105,10 +105,7 @@ public static class Host
 				walker.deathTimer = walker.multiple = true;
 				Make("Death", 0, 0.5f, root).AddComponent<Renderer>().transform.localScale = new Vector3(1, 1, 0);
 			}
-			if (k == 9)
-			{
-				Trigger("Goal", 15.6f, root).gameObject.AddComponent<zenoScript>();
-			}
+			if (k == 9) Trigger("Goal", 15.6f, root).AddComponent<zenoScript>();
 			if (k > 1)
 			{
 				root.SetActiveRecursively(false);
