@@ -479,8 +479,9 @@ namespace UnityEngine
 
 		internal bool Overlaps(Vector3 center, Vector3 half)
 		{
+			var own = Half;
 			for (int i = 0; i < 3; i++)
-				if (Math.Abs(center[i] - transform.position[i]) >= half[i] + Half[i] - 1e-4f) return false;
+				if (Math.Abs(center[i] - transform.position[i]) >= half[i] + own[i] - 1e-4f) return false;
 			return true;
 		}
 
