@@ -141,7 +141,7 @@ public class PlayerTests : Scene
 		Assert.Equal("13-death", Played());
 		Play("150");
 		At("Mario 1").position = new Vector3(4.6f, 0.15f, 0);
-		Play("40 Horizontal=1");
+		for (int i = 0; i < 40 && GameObject.Find("Goomba(Clone)") == null; i++) Play("1 Horizontal=1");
 		Assert.Equal(GameObject.Find("Goomba(Clone)").transform.position.x, At("Mario 1").position.x, 0.05);
 	}
 
@@ -154,6 +154,10 @@ public class PlayerTests : Scene
 		Play("100");
 		Assert.True(Walker("Mario 4").marioDead);
 		Assert.Equal(8, At("Death").localScale.z);
+		// The timer holds while dead: after the respawn the player has deathRate seconds again.
+		for (int i = 0; i < 300 && Walker("Mario 4").marioDead; i++) Play("1");
+		Play("150");
+		Assert.False(Walker("Mario 4").marioDead);
 	}
 
 	[Fact]
@@ -216,6 +220,15 @@ public class PlayerTests : Scene
 		Assert.Equal(1, goomba.movementDirection);
 		Play("110");
 		Assert.Equal(-1, goomba.movementDirection);
+		// A long frame carries it past its maximum; the shorter frames after it walk it back in.
+		goomba.transform.position = new Vector3(3.45f, 0.15f, 0);
+		goomba.movementDirection = 1;
+		Time.timeScale = 10;
+		Play("1");
+		Time.timeScale = 1;
+		Play("10");
+		Assert.Equal(-1, goomba.movementDirection);
+		Assert.True(goomba.transform.position.x < 3.5f);
 	}
 
 	[Fact]

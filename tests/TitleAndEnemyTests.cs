@@ -45,12 +45,12 @@ public class EnemyTests : Scene
 	public void EnemyMover_FallsToTheGroundAndWalksOneAxisAtATime()
 	{
 		At("Enemy").position = new Vector3(400, 2, 0);
-		// The first pick is taken at once and moves the enemy from the next pick on, 51 steps later.
-		Play("101");
+		// The first pick is taken at once and moves the enemy for 51 steps.
+		Play("51");
 		var moved = At("Enemy").position - new Vector3(400, 0.5f, 0);
 		Assert.Equal(0, moved.y, 0.001);
 		Assert.True(moved.x == 0 || moved.z == 0);
-		Assert.Contains(Math.Round(Math.Abs(moved.x + moved.z), 2), new[] { 0.0, 6.0 });
+		Assert.Contains(Math.Round(Math.Abs(moved.x + moved.z), 2), new[] { 0.0, 6.12 });
 	}
 
 	[Theory]
@@ -69,14 +69,12 @@ public class EnemyTests : Scene
 	[Fact]
 	public void EnemyAnimation_ShowsTheRowOfItsWayInTwoCellsAtFps()
 	{
-		var mover = GameObject.Find("Enemy").GetComponent<EnemyMover>();
-		mover.leftRight = -1;
+		At("Enemy").position = new Vector3(450, 0.5f, 0);
 		Play("1");
 		Assert.Equal((0, 0.5f), (Offset("Enemy Sprite").x, Offset("Enemy Sprite").y));
 		Play("12");
 		Assert.Equal((0.5f, 0.5f), (Offset("Enemy Sprite").x, Offset("Enemy Sprite").y));
-		mover.leftRight = 0;
-		mover.upDown = 1;
+		At("Enemy").position = new Vector3(400, 0.5f, -30);
 		Play("51");
 		Assert.Equal(0.25f, Offset("Enemy Sprite").y);
 	}

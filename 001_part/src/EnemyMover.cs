@@ -10,9 +10,6 @@ public class EnemyMover : MonoBehaviour
 		// chooses at once.
 		if (timer > 50)
 		{
-			moveDirection = new Vector3(leftRight, 0.0f, upDown);
-			moveDirection = transform.TransformDirection(moveDirection);
-			moveDirection *= speed;
 			// Leaving the x 360–445 or z −20–30 box forces a move back inward, x checked before z.
 			if (transform.position.x > 445.0f)
 			{
@@ -78,6 +75,9 @@ public class EnemyMover : MonoBehaviour
 				}
 			}
 
+			moveDirection = new Vector3(leftRight, 0.0f, upDown);
+			moveDirection = transform.TransformDirection(moveDirection);
+			moveDirection *= speed;
 			timer = 0;
 		}
 

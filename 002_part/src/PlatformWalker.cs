@@ -318,10 +318,11 @@ public class PlatformWalker : MonoBehaviour
 		
 		///////////////// Control Code /////////////////
         
-        if (deathTimer == true && nextDeath == 0) nextDeath = Time.time + deathRate;
+        if (deathTimer == true && (nextDeath == 0 || marioDead)) nextDeath = Time.time + deathRate;
 		
 		// With the death timer on, standing nearly still (|momentum| ≤ 0.1) past nextDeath kills
-		// the player and restarts the timer.
+		// the player and restarts the timer. The timer holds while the player is dead, so it runs
+		// from the respawn.
 		if (deathTimer == true && Time.time > nextDeath && !(movement.momentum > 0.1f) && !(movement.momentum < -0.1f))
 		{
 		    nextDeath = Time.time + deathRate;

@@ -18,11 +18,11 @@ public class moveGoomba : UnityEngine.MonoBehaviour
 		newPosition = this.transform.position;
 		newPosition.x = newX;
 		this.transform.position = newPosition;
-		// Reverses only after stepping outside [minimum, maximum], so it overshoots by one frame's
-		// step.
+		// Turns back inward only after stepping outside [minimum, maximum], so it overshoots by one
+		// frame's step.
 		if (((this.transform.position.x < this.minimum)) || ((this.transform.position.x > this.maximum)))
 		{
-			this.movementDirection *= -1;
+			this.movementDirection = (this.transform.position.x < this.minimum) ? 1 : -1;
 		}
 	}
 	public virtual void Main()
