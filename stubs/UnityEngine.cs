@@ -500,19 +500,20 @@ namespace UnityEngine
 			CollisionFlags flags = 0;
 			var start = transform.position;
 			var position = start;
+			var half = Half;
 			var hits = new List<Collider>();
 			for (int axis = 0; axis < 3; axis++)
 			{
 				if (motion[axis] == 0) continue;
 				var from = position;
 				position[axis] += motion[axis];
-				foreach (var c in Active.Where(c => c != this && !c.isTrigger && !c.Overlaps(from, Half)).ToList())
+				foreach (var c in Active.Where(c => c != this && !c.isTrigger && !c.Overlaps(from, half)).ToList())
 				{
 					var swept = (from + position) * 0.5f;
-					var sweptHalf = Half;
+					var sweptHalf = half;
 					sweptHalf[axis] += Math.Abs(position[axis] - from[axis]) * 0.5f;
 					if (!c.Overlaps(swept, sweptHalf)) continue;
-					position[axis] = c.transform.position[axis] + (motion[axis] > 0 ? -1 : 1) * (c.Half[axis] + Half[axis]);
+					position[axis] = c.transform.position[axis] + (motion[axis] > 0 ? -1 : 1) * (c.Half[axis] + half[axis]);
 					flags |= axis != 1 ? CollisionFlags.Sides : motion[axis] > 0 ? CollisionFlags.CollidedAbove : CollisionFlags.CollidedBelow;
 					hits.Add(c);
 				}
@@ -521,7 +522,7 @@ namespace UnityEngine
 			isGrounded = (flags & CollisionFlags.CollidedBelow) != 0;
 			velocity = (position - start) / Time.deltaTime;
 			foreach (var c in hits) Engine.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit { gameObject = c.gameObject });
-			var now = new HashSet<Collider>(Active.Where(c => c != this && c.isTrigger && c.Overlaps(position, Half)));
+			var now = new HashSet<Collider>(Active.Where(c => c != this && c.isTrigger && c.Overlaps(position, half)));
 			foreach (var c in now.Except(touching).ToList())
 				if (c.gameObject.active && !c.gameObject.destroyed) Engine.Send(gameObject, "OnTriggerEnter", c);
 			touching = now;
