@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// 002_part: the cameras of the levels, and the effects that some levels have of their own.
+// The cameras of the levels, and the effects that some levels have of their own.
 public class CameraTests : Scene
 {
 	static void AssertTurned(Quaternion expected, Quaternion actual) =>

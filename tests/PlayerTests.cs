@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// 002_part: the player's controller, its sprite, the Goomba and the level switch.
+// The player's controller, its sprite, the Goomba and the level switch.
 public class PlayerTests : Scene
 {
 	static float Peak(string press, string hold)

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// 001_part: the title scene's scripts and the top-down enemy.
+// The title scene's scripts and the top-down enemy.
 public class TitleTests : Scene
 {
 	public TitleTests() : base(title: true) { }
