@@ -143,10 +143,8 @@ public class PlatformWalker : MonoBehaviour
 	
 	public void  FixedUpdate ()
 	{
-		var safety = marioPosition;
-		      
         // Pins the player's depth to marioPosition every physics step.
-        Vector3 position34 = transform.position;;position34.z = safety;;transform.position = position34;
+        Vector3 pinnedPosition = transform.position; pinnedPosition.z = marioPosition; transform.position = pinnedPosition;
 	}
 	
 	public void ApplyJumping () {

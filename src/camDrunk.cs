@@ -13,7 +13,7 @@ public class camDrunk : MonoBehaviour {
 		transform.position = new Vector3 (GameObject.Find("First Person Controller").transform.position.x, yDistance, zDistance); //moves with player
 		
 		// Follows First Person Controller on x only, never left of limitEdge.
-		if (limitEdge > transform.position.x) {Vector3 position35 = transform.position; position35.x = limitEdge; transform.position = position35;}
+		if (limitEdge > transform.position.x) {Vector3 clampedPosition = transform.position; clampedPosition.x = limitEdge; transform.position = clampedPosition;}
         
         // Yaws 20 degrees per second one way while the camera moves and back while it is still.
         if (GetComponent<Camera>().velocity.magnitude > 0) transform.Rotate (Vector3.up * Time.deltaTime * 20);

@@ -25,8 +25,8 @@ public class camFollow : MonoBehaviour {
 		      
         // Clamps x into [xLimitMin, xLimitMax]. The max check runs last, so it wins if the limits
         // cross.
-        if (xLimitMin > transform.position.x ) {Vector3 position36 = transform.position; position36.x = xLimitMin; transform.position = position36;}
-        if (xLimitMax < transform.position.x ) {Vector3 position37 = transform.position; position37.x = xLimitMax; transform.position = position37;}
+        if (xLimitMin > transform.position.x ) {Vector3 clampedPosition = transform.position; clampedPosition.x = xLimitMin; transform.position = clampedPosition;}
+        if (xLimitMax < transform.position.x ) {Vector3 clampedPosition = transform.position; clampedPosition.x = xLimitMax; transform.position = clampedPosition;}
 	}
 	public void  Main (){ 
 		 

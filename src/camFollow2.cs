@@ -14,7 +14,7 @@ public class camFollow2 : MonoBehaviour {
 		      
         // Follows Second Person Controller on x at a fixed height and depth, never left of
         // limitEdge.
-        if (limitEdge > transform.position.x ) {Vector3 position38 = transform.position; position38.x = limitEdge; transform.position = position38;}
+        if (limitEdge > transform.position.x ) {Vector3 clampedPosition = transform.position; clampedPosition.x = limitEdge; transform.position = clampedPosition;}
 	}
 	public void  Main (){ 
 		 

@@ -21,8 +21,8 @@ public class camSmush : MonoBehaviour {
 		// We shift the camera position by the same amount the player has moved
 		transform.position = new Vector3 (mario.transform.position.x, yDistance, zDistance); //moves with player
 		      
-        if (xLimitMin > transform.position.x ) {Vector3 position39 = transform.position; position39.x = xLimitMin; transform.position = position39;}
-        if (xLimitMax < transform.position.x ) {Vector3 position40 = transform.position; position40.x = xLimitMax; transform.position = position40;}
+        if (xLimitMin > transform.position.x ) {Vector3 clampedPosition = transform.position; clampedPosition.x = xLimitMin; transform.position = clampedPosition;}
+        if (xLimitMax < transform.position.x ) {Vector3 clampedPosition = transform.position; clampedPosition.x = xLimitMax; transform.position = clampedPosition;}
         
         // Pitch scales with momentum: ±1.25 maps to ±89.25 degrees, so 0.625 gives about 44.6. The
         // unclamped reading can briefly push past that.
