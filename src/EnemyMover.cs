@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System.Runtime.CompilerServices;
 [Serializable, RequireComponent(typeof(CharacterController))]
 public class EnemyMover : MonoBehaviour
 {
@@ -86,7 +85,7 @@ public class EnemyMover : MonoBehaviour
 		CharacterController controller =
 			(CharacterController)GetComponent(typeof(CharacterController));
 		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
-		grounded = (((int)flags & ((int)CollisionFlags.CollidedBelow)) != (0));
+		grounded = (flags & CollisionFlags.CollidedBelow) != 0;
 		timer++;
 	}
 

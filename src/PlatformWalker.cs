@@ -240,7 +240,7 @@ public class PlatformWalker : MonoBehaviour
 			movement.momentum = 0;
         
         // marioMomentum is read before the clamp below, so it can briefly exceed ±1.25.
-        marioJumping = IsJumping () ? true : false;
+        marioJumping = IsJumping ();
 
         marioDirection = (int)movement.direction.x;
         

@@ -14,7 +14,7 @@ public class camSquish : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		// Looks up the player by name, e.g. characterNumber 2 finds "Mario 2".
-		mario = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Mario ", (object) characterNumber));
+		mario = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Mario ", characterNumber));
 	}
 	public virtual void Update()
 	{
@@ -36,7 +36,7 @@ public class camSquish : UnityEngine.MonoBehaviour
 			this.transform.position = clampedPosition;
 		}
 		// The yaw in degrees is momentum / 1.25 * 82, so a momentum of 0.5 gives 32.8.
-		tilter = UnityEngine.Quaternion.Euler((float) 0, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Division", UnityScript.Lang.UnityRuntimeServices.GetProperty(mario.GetComponent("PlatformWalker"), "marioMomentum"), (object) 1.25f), (object) 82)), (float) 0);
+		tilter = UnityEngine.Quaternion.Euler(0, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Division", UnityScript.Lang.UnityRuntimeServices.GetProperty(mario.GetComponent("PlatformWalker"), "marioMomentum"), 1.25f), 82)), 0);
 		// Slerp by deltaTime * 2 eases toward the target instead of snapping to it.
 		this.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, tilter, UnityEngine.Time.deltaTime * 2f);
 	}

@@ -13,7 +13,7 @@ public class camTilt : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		// Looks up the player by name, e.g. characterNumber 2 finds "Mario 2".
-		mario = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Mario ", (object) characterNumber));
+		mario = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Mario ", characterNumber));
 	}
 	public virtual void Update()
 	{
@@ -35,7 +35,7 @@ public class camTilt : UnityEngine.MonoBehaviour
 			this.transform.position = clampedPosition;
 		}
 		// The roll is momentum / 1.25 * -90, so a momentum of 0.5 gives -36 degrees.
-		tilter = UnityEngine.Quaternion.Euler((float) 0, (float) 0, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Division", UnityScript.Lang.UnityRuntimeServices.GetProperty(mario.GetComponent("PlatformWalker"), "marioMomentum"), (object) 1.25f), (object) -90)));
+		tilter = UnityEngine.Quaternion.Euler(0, 0, Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Multiply", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Division", UnityScript.Lang.UnityRuntimeServices.GetProperty(mario.GetComponent("PlatformWalker"), "marioMomentum"), 1.25f), -90)));
 		// Easing by deltaTime * 2 smooths sudden changes in momentum.
 		this.transform.rotation = UnityEngine.Quaternion.Slerp(this.transform.rotation, tilter, UnityEngine.Time.deltaTime * 2f);
 	}

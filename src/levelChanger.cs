@@ -11,29 +11,29 @@ public class levelChanger : UnityEngine.MonoBehaviour
 		if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.V) && levelNumber < 30)
 		{
 			UnityEngine.Debug.Log("Start key released");
-			UnityEngine.GameObject level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", (object) levelNumber));
+			UnityEngine.GameObject level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", levelNumber));
 			// Deactivates the whole level, then reactivates only its root. GameObject.Find only
 			// returns active objects, so this keeps the level findable when switching back.
 			level.SetActiveRecursively(false);
 			level.active = true;
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned off level ", (object) levelNumber));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned off level ", levelNumber));
 			levelNumber++;
 			// The neighbouring level's root must already be active, or Find returns null.
-			level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", (object) levelNumber));
+			level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", levelNumber));
 			level.SetActiveRecursively(true);
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned on level ", (object) levelNumber));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned on level ", levelNumber));
 		}
 		if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.C) && levelNumber > 1)
 		{
 			UnityEngine.Debug.Log("Start key released");
-			UnityEngine.GameObject level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", (object) levelNumber));
+			UnityEngine.GameObject level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", levelNumber));
 			level.SetActiveRecursively(false);
 			level.active = true;
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned off level ", (object) levelNumber));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned off level ", levelNumber));
 			levelNumber--;
-			level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", (object) levelNumber));
+			level = UnityEngine.GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level ", levelNumber));
 			level.SetActiveRecursively(true);
-			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned on level ", (object) levelNumber));
+			UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Turned on level ", levelNumber));
 		}
 		if (UnityEngine.Input.GetButton("Escape"))
 		{

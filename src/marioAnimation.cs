@@ -17,7 +17,7 @@ public class marioAnimation : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		UnityEngine.GameObject marioTest;
-		marioTest = ((UnityEngine.Component) this.transform.parent).gameObject;
+		marioTest = this.transform.parent.gameObject;
 		// Priority order: dead, jumping, skidding, running, walking, idle. The parent must carry a
 		// PlatformWalker.
 		if (((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioDead)
@@ -97,8 +97,8 @@ public class marioAnimation : UnityEngine.MonoBehaviour
 		v = index / colCount;
 		// Rows count from the top, while texture v starts at the bottom, hence 1 - size.y - row.
 		this.offset = new UnityEngine.Vector2((u + colNumber) * size.x, 1.0f - size.y - ((v + rowNumber) * size.y));
-		((UnityEngine.Component) this).renderer.material.SetTextureOffset("_MainTex", this.offset);
-		((UnityEngine.Component) this).renderer.material.SetTextureScale("_MainTex", size);
+		this.renderer.material.SetTextureOffset("_MainTex", this.offset);
+		this.renderer.material.SetTextureScale("_MainTex", size);
 	}
 	public virtual void Main()
 	{
