@@ -117,10 +117,9 @@ public class PlatformWalker : MonoBehaviour
 			    targetSpeed *= movement.walkSpeed;
 			movement.speed = Mathf.Lerp (movement.speed, Mathf.Abs (targetSpeed), smoothness);
 
-			var smoothness2 = 0.5f;
 			// Momentum eases at half the rate of speed. With speedSmoothing 10 and a 0.02 s frame,
 			// speed lerps by 0.2 and momentum by 0.1. Speed is unsigned; momentum keeps the sign.
-			smoothness *= smoothness2;
+			smoothness *= 0.5f;
 			
 			movement.momentum = Mathf.Lerp(movement.momentum, targetSpeed, smoothness);
 			

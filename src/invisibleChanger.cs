@@ -4,9 +4,8 @@ public class invisibleChanger : UnityEngine.MonoBehaviour
 	public bool invisiLevel;
 	public virtual void Update()
 	{
-		bool isInvisible = true;
 		// Runs every frame, so the flag can be toggled while playing.
-		if (invisiLevel == isInvisible)
+		if (invisiLevel)
 		{
 			UnityEngine.GameObject.Find("Level").renderer.enabled = false;
 		}

@@ -12,11 +12,9 @@ public class moveGoomba : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		float newX;
 		UnityEngine.Vector3 newPosition;
-		newX = this.transform.position.x + (this.movementSpeed * this.movementDirection * UnityEngine.Time.deltaTime);
 		newPosition = this.transform.position;
-		newPosition.x = newX;
+		newPosition.x = this.transform.position.x + (this.movementSpeed * this.movementDirection * UnityEngine.Time.deltaTime);
 		this.transform.position = newPosition;
 		// Turns back inward only after stepping outside [minimum, maximum], so it overshoots by one
 		// frame's step.
