@@ -210,10 +210,10 @@ public class PlatformWalker : MonoBehaviour
 	}
 	
 	public void UpdateEffects () {
-		var goOn = areEmittersOn;
+		var wasOn = areEmittersOn;
 		// Emitters run only while rising in a jump; they are toggled only when that state changes.
 		areEmittersOn = jump.jumping && movement.verticalSpeed > 0;
-		if (goOn != areEmittersOn) {
+		if (wasOn != areEmittersOn) {
 			foreach (ParticleEmitter e in GetComponentsInChildren(typeof(ParticleEmitter)))
 				e.emit = areEmittersOn;
 		}

@@ -16,30 +16,30 @@ public class marioAnimation : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		UnityEngine.GameObject marioTest;
-		marioTest = this.transform.parent.gameObject;
+		UnityEngine.GameObject mario;
+		mario = this.transform.parent.gameObject;
 		// Priority order: dead, jumping, skidding, running, walking, idle. The parent must carry a
 		// PlatformWalker.
-		if (((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioDead)
+		if (((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioDead)
 		{
 			this.SetSpriteAnimation(8, 4, this.marioTurn, 7, 1, 1);
 		}
 		else
 		{
-			if (((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioJumping)
+			if (((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioJumping)
 			{
 				this.SetSpriteAnimation(8, 4, this.marioTurn, 6, 1, 1);
 			}
 			else
 			{
 				// Skid: momentum and button point opposite ways. The row picks the facing.
-				if ((((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioMomentum > 0) && (((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioButton < 0))
+				if ((((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioMomentum > 0) && (((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioButton < 0))
 				{
 					this.SetSpriteAnimation(8, 4, 0, 5, 1, 1);
 				}
 				else
 				{
-					if ((((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioMomentum < 0) && (((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioButton > 0))
+					if ((((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioMomentum < 0) && (((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioButton > 0))
 					{
 						this.SetSpriteAnimation(8, 4, 1, 5, 1, 1);
 					}
@@ -47,13 +47,13 @@ public class marioAnimation : UnityEngine.MonoBehaviour
 					{
 						// Above 0.7 the 4-cell cycle plays at 20 fps. Above 0.03 it plays at 15
 						// fps.
-						if ((UnityEngine.Mathf.Abs(((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioMomentum) > 0.7f))
+						if ((UnityEngine.Mathf.Abs(((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioMomentum) > 0.7f))
 						{
 							this.SetSpriteAnimation(8, 4, this.GetMarioTurn(), 1, 4, 20);
 						}
 						else
 						{
-							if ((UnityEngine.Mathf.Abs(((PlatformWalker) marioTest.GetComponent(typeof(PlatformWalker))).marioMomentum) > 0.03f))
+							if ((UnityEngine.Mathf.Abs(((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioMomentum) > 0.03f))
 							{
 								this.SetSpriteAnimation(8, 4, this.GetMarioTurn(), 1, 4, 15);
 							}
@@ -69,14 +69,14 @@ public class marioAnimation : UnityEngine.MonoBehaviour
 	}
 	public virtual int GetMarioTurn()
 	{
-		UnityEngine.GameObject marioSpawn;
-		marioSpawn = UnityEngine.GameObject.FindWithTag("Player");
+		UnityEngine.GameObject mario;
+		mario = UnityEngine.GameObject.FindWithTag("Player");
 		// A direction of zero keeps the previous facing.
-		if (((PlatformWalker) marioSpawn.GetComponent(typeof(PlatformWalker))).marioDirection > 0)
+		if (((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioDirection > 0)
 		{
 			this.marioTurn = 0;
 		}
-		if (((PlatformWalker) marioSpawn.GetComponent(typeof(PlatformWalker))).marioDirection < 0)
+		if (((PlatformWalker) mario.GetComponent(typeof(PlatformWalker))).marioDirection < 0)
 		{
 			this.marioTurn = 1;
 		}
