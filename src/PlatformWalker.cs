@@ -385,18 +385,18 @@ public class PlatformWalker : MonoBehaviour
 			
 			yield return new WaitForSeconds(6);
             
-            var levelChange = GameObject.Find("Level " + levelChanger.levelNumber);
-            levelChange.SetActiveRecursively(false);
+            var level = GameObject.Find("Level " + levelChanger.levelNumber);
+            level.SetActiveRecursively(false);
             // The root stays active because GameObject.Find only finds active objects, so this
             // level can be found again.
-            levelChange.active = true;
+            level.active = true;
             
             levelChanger.levelNumber++;
             
             // A "Level N" object for the new number must exist and be active, or this Find returns
             // null.
-            levelChange = GameObject.Find("Level " + levelChanger.levelNumber);
-            levelChange.SetActiveRecursively(true);
+            level = GameObject.Find("Level " + levelChanger.levelNumber);
+            level.SetActiveRecursively(true);
 		}
 	}
 	
